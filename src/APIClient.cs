@@ -13,7 +13,7 @@ namespace EvneTro
     /// </summary>
     public class APIClient
     {
-        public string endPoint = "https://api.hotspotcloud.example/v1";
+        public string endPoint = Utils.Setting("ApiEndPoint", "https://api.hotspotcloud.example/v1");
         public string CurrentToken = "";
 
         public class RouterFilter

@@ -37,19 +37,19 @@ namespace EvneTro
             {
                 string ip;
                 if (_context.FirmwareAlreadyInstalled)
-                    ip = "192.168.1.1";  // <-- glitch, we can't know what an R with custom firmware is using
+                    ip = Utils.DefaultWrtIP;  // <-- glitch, we can't know what an R with custom firmware is using
                 else
                     if(_context.RouterNotListed)
-                        ip = "192.168.1.1";
+                        ip = Utils.DefaultWrtIP;
                     else
                         ip = _context.SelectedRouter.ConfigIP;
 
 
-                if (Utils.TestHttpConnection(ip, 5000) || (_context.FirmwareAlreadyInstalled && Utils.TestHttpConnection("192.168.50.1", 5000)))
+                if (Utils.TestHttpConnection(ip, 5000) || (_context.FirmwareAlreadyInstalled && Utils.TestHttpConnection(Utils.DefaultVelneViaIP, 5000)))
                 {
-                    // && binds tighter than ||, so an installed firmware goes to ApplyConfig even
-                    // when SelectedFirmware is null.
-                    if (_context.SelectedFirmware != null && _context.SelectedFirmware.AutoUploadFromFromFactory==true || _context.FirmwareAlreadyInstalled)
+                    // && binds tighter than ||, so an installed firmware or a router that is not
+                    // listed goes to ApplyConfig even when SelectedFirmware is null.
+                    if (_context.SelectedFirmware != null && _context.SelectedFirmware.AutoUploadFromFromFactory==true || _context.FirmwareAlreadyInstalled || _context.RouterNotListed)
                         e.NewPage = "ApplyConfig";
                     else
                         e.NewPage = "ManualFirmwareInstallation";

@@ -70,7 +70,7 @@ namespace EvneTro
 
                 // The remote name must match the run-after-reset file name used in the SSH
                 // command.
-                client.UploadFile( scriptFile, "velnevia.rsc", FtpExists.Overwrite );
+                client.UploadFile( scriptFile, "velnevia.rsc", FtpRemoteExists.Overwrite );
                 client.Disconnect();
             }
             catch

@@ -94,9 +94,7 @@ namespace EvneTro
 			{
 				lbProgr.Text = Resources.DownloadCompleted;
 
-				// A device type of 0 also starts the mini download, even when the mini URL is
-				// null.
-				if ( (_context.SelectedFirmware.FirmwareMiniImageUrl != null) || (_context.SelectedFirmware.DeviceType == 0) )
+				if (!string.IsNullOrEmpty(_context.SelectedFirmware.FirmwareMiniImageUrl))
 				{
 					StartDownloadMini();
 				}

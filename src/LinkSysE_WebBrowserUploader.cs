@@ -44,12 +44,13 @@ namespace EvneTro
 				APIClient conn = new APIClient();
 				System.Net.WebClient wclient = conn.GetWebClient();
 
-				// Fixed addresses that ignore the ip argument of UploadFirmware.
-				string res1 = wclient.DownloadString("http://192.168.1.1");
-				string res2 = wclient.DownloadString(" http://192.168.1.1:52000/Unsecured.asp?192.168.1.1");
+				// The default address from the settings, not the ip argument of UploadFirmware.
+				string wrt = Utils.DefaultWrtIP;
+				string res1 = wclient.DownloadString("http://" + wrt);
+				string res2 = wclient.DownloadString(" http://" + wrt + ":52000/Unsecured.asp?" + wrt);
 
-				string res3 = wclient.UploadString("http://192.168.1.1:52000/Unsecured.cgi", "POST", "submit_button=Unsecured&change_action=&gui_action=Apply&next_url=192.168.1.1");
-				string res4 = wclient.UploadString("http://192.168.1.1:52000/UnsecuredEnable.cgi", "POST", "submit_button=UnsecuredEnable&change_action=&gui_action=Apply&next_url=192.168.1.1&wait_time=19&submit_type=");
+				string res3 = wclient.UploadString("http://" + wrt + ":52000/Unsecured.cgi", "POST", "submit_button=Unsecured&change_action=&gui_action=Apply&next_url=" + wrt);
+				string res4 = wclient.UploadString("http://" + wrt + ":52000/UnsecuredEnable.cgi", "POST", "submit_button=UnsecuredEnable&change_action=&gui_action=Apply&next_url=" + wrt + "&wait_time=19&submit_type=");
 				Wait(3000);
 				return;
 			}

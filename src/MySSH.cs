@@ -1,5 +1,4 @@
 using Tamir.SharpSsh.jsch;
-using Tamir.SharpSsh.java;
 using Tamir.SharpSsh;
 using System.Collections;
 

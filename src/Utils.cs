@@ -19,11 +19,18 @@ namespace EvneTro
     //-----------------------------------------------       
     public class Utils
     {
-        public const string DefaultWrtIP = "192.168.1.1";
-        public const string DefaultVelneViaIP = "192.168.50.1";
+        public static string DefaultWrtIP = Setting("DefaultWrtIP", "192.168.1.1");
+        public static string DefaultVelneViaIP = Setting("DefaultVelneViaIP", "192.168.50.1");
+        public static string InternetTestIP = Setting("InternetTestIP", "8.8.8.8");
 
         public static string WindowTitle = "My WiFi Router Configurator 1.11";
         public static string DataFolderName = "VelneViaRouterConfigurator";
+        //-----------------------------------------------       
+        public static string Setting(string key, string defaultValue)
+        {
+            return System.Configuration.ConfigurationManager.AppSettings[key] ?? defaultValue;
+        }
+
         //-----------------------------------------------       
         public static int GetDataGridViewHeight(DataGridView dataGridView)
         {
@@ -257,7 +264,7 @@ namespace EvneTro
         //-----------------------------------------------       
         public static bool IsInernetAvailable()
         {
-            return Ping("8.8.8.8", 2000);
+            return Ping(InternetTestIP, 2000);
         }
         //-----------------------------------------------       
 

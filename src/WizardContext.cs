@@ -29,6 +29,9 @@ namespace EvneTro
 		public int SelectedLocationID;
 
         public string IPToSendConfigurationScript;
+        public string RouterUsernname;
+        public string RouterPassword;
+        public string ScriptToSend;
 
         public APIClient ApiClient = new APIClient();
 
