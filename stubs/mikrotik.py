@@ -1,0 +1,75 @@
+#!/usr/bin/env python3
+"""Stand-in for a Mikrotik router (a device, not rebuilt): an SSH server with password login that
+appends each command it receives to a log file, prints nothing and exits 0, as RouterOS does on
+success. Needs Debian's python3-paramiko. Binds only the address it is given.
+Usage: /usr/bin/python3 mikrotik.py [--ip 127.0.0.3] [--port 22] [--user admin] [--password ""] [--log mikrotik.log]
+"""
+import argparse, os, socket, threading, time
+import paramiko
+
+
+class Server(paramiko.ServerInterface):
+    def __init__(self, args):
+        self.args = args
+
+    def get_allowed_auths(self, username):
+        return "password"
+
+    def check_auth_password(self, username, password):
+        if (username, password) == (self.args.user, self.args.password):
+            return paramiko.AUTH_SUCCESSFUL
+        return paramiko.AUTH_FAILED
+
+    def check_channel_request(self, kind, chanid):
+        return paramiko.OPEN_SUCCEEDED if kind == "session" else paramiko.OPEN_FAILED_ADMINISTRATIVELY_PROHIBITED
+
+    def check_channel_exec_request(self, channel, command):
+        with open(self.args.log, "a") as f:
+            f.write(command.decode(errors="replace") + "\n")
+        channel.send_exit_status(0)
+        return True
+
+
+def serve(sock, key, args):
+    transport = paramiko.Transport(sock)
+    transport.add_server_key(key)
+    try:
+        transport.start_server(server=Server(args))
+        while transport.is_active():
+            time.sleep(0.2)
+    except (paramiko.SSHException, EOFError, OSError):
+        pass
+
+
+def exit_with_parent():
+    parent = os.getppid()
+    while os.getppid() == parent:
+        time.sleep(1)
+    os._exit(0)
+
+
+def main():
+    ap = argparse.ArgumentParser(description=__doc__.splitlines()[0])
+    ap.add_argument("--ip", default="127.0.0.3")
+    ap.add_argument("--port", type=int, default=22)
+    ap.add_argument("--user", default="admin")
+    ap.add_argument("--password", default="")
+    ap.add_argument("--log", default="mikrotik.log")
+    args = ap.parse_args()
+    key = paramiko.RSAKey.generate(2048)
+    listener = socket.socket()
+    listener.setsockopt(socket.SOL_SOCKET, socket.SO_REUSEADDR, 1)
+    listener.bind((args.ip, args.port))
+    listener.listen(5)
+    threading.Thread(target=exit_with_parent, daemon=True).start()
+    print("mikrotik on %s:%d" % (args.ip, args.port), flush=True)
+    try:
+        while True:
+            sock, _ = listener.accept()
+            threading.Thread(target=serve, args=(sock, key, args), daemon=True).start()
+    except KeyboardInterrupt:
+        pass
+
+
+if __name__ == "__main__":
+    main()
