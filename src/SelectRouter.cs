@@ -95,6 +95,9 @@ namespace EvneTro
 
                 foreach (DataGridViewColumn gridCol in gvRouters.Columns)
                 {
+                    // Mono names generated columns after their DisplayName; the lookups below use
+                    // the property name, as .NET does.
+                    gridCol.Name = gridCol.DataPropertyName;
                     gridCol.DefaultCellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8f, System.Drawing.FontStyle.Regular);
                 }
                 // Keeps equal margins on both sides of the grid.

@@ -222,8 +222,9 @@ namespace EvneTro
             wReq.ReadWriteTimeout = timeOut;
             try
             {
-                HttpWebResponse wResp = (HttpWebResponse)wReq.GetResponse();
-                return (wResp.StatusCode == HttpStatusCode.OK || wResp.StatusCode == HttpStatusCode.Unauthorized);
+                // Closed at once: an open response holds one of the two connections allowed per host.
+                using (HttpWebResponse wResp = (HttpWebResponse)wReq.GetResponse())
+                    return (wResp.StatusCode == HttpStatusCode.OK || wResp.StatusCode == HttpStatusCode.Unauthorized);
             }
             catch (WebException webExc)
             {

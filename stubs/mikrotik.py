@@ -5,12 +5,16 @@ success. Needs Debian's python3-paramiko. Binds only the address it is given.
 Usage: /usr/bin/python3 mikrotik.py [--ip 127.0.0.3] [--port 22] [--user admin] [--password ""] [--log mikrotik.log]
 """
 import argparse, os, socket, threading, time
+import logging
 import paramiko
+
+logging.getLogger("paramiko").setLevel(logging.CRITICAL)
 
 
 class Server(paramiko.ServerInterface):
     def __init__(self, args):
         self.args = args
+        self.command_done = threading.Event()
 
     def get_allowed_auths(self, username):
         return "password"
@@ -26,15 +30,20 @@ class Server(paramiko.ServerInterface):
     def check_channel_exec_request(self, channel, command):
         with open(self.args.log, "a") as f:
             f.write(command.decode(errors="replace") + "\n")
-        channel.send_exit_status(0)
+        self.command_done.set()
         return True
 
 
 def serve(sock, key, args):
     transport = paramiko.Transport(sock)
     transport.add_server_key(key)
+    server = Server(args)
     try:
-        transport.start_server(server=Server(args))
+        transport.start_server(server=server)
+        channel = transport.accept(30)
+        if channel is not None and server.command_done.wait(30):
+            channel.send_exit_status(0)
+            channel.close()
         while transport.is_active():
             time.sleep(0.2)
     except (paramiko.SSHException, EOFError, OSError):

@@ -95,6 +95,9 @@ class Handler(BaseHTTPRequestHandler):
             return self.reply(200, [])
         self.reply(200, {"Script": script(body.get("LocationID"), body.get("DeviceType"), body.get("HotspotInterface"))})
 
+    def log_message(self, *args):
+        pass
+
 
 def exit_with_parent():
     parent = os.getppid()
