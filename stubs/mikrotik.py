@@ -7,6 +7,7 @@ Usage: /usr/bin/python3 mikrotik.py [--ip 127.0.0.3] [--port 22] [--user admin] 
 import argparse, os, socket, threading, time
 import logging
 import paramiko
+import standin
 
 logging.getLogger("paramiko").setLevel(logging.CRITICAL)
 
@@ -50,13 +51,6 @@ def serve(sock, key, args):
         pass
 
 
-def exit_with_parent():
-    parent = os.getppid()
-    while os.getppid() == parent:
-        time.sleep(1)
-    os._exit(0)
-
-
 def main():
     ap = argparse.ArgumentParser(description=__doc__.splitlines()[0])
     ap.add_argument("--ip", default="127.0.0.3")
@@ -70,7 +64,7 @@ def main():
     listener.setsockopt(socket.SOL_SOCKET, socket.SO_REUSEADDR, 1)
     listener.bind((args.ip, args.port))
     listener.listen(5)
-    threading.Thread(target=exit_with_parent, daemon=True).start()
+    standin.end_with_parent()
     print("mikrotik on %s:%d" % (args.ip, args.port), flush=True)
     try:
         while True:

@@ -8,8 +8,9 @@ default account. Uploads are kept in --uploads; uploads and every telnet line go
 Usage: router.py [--ip 127.0.0.2] [--user admin] [--password admin] [--firmware factory]
                  [--log router.log] [--uploads DIR] [--http-port 80] [--telnet-port 23]
 """
-import argparse, base64, email.parser, os, socketserver, threading, time
+import argparse, base64, email.parser, os, socketserver, threading
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
+import standin
 
 DEFAULTS = {"DD-WRT": ("root", "admin"), "OpenWRT": ("root", ""), "CoovaAP": ("root", "password")}
 PAGES = {"factory": "<html><head><title>Router setup</title></head><body>Router setup page, firmware 3.1</body></html>",
@@ -103,13 +104,6 @@ class Telnet(socketserver.StreamRequestHandler):
             pass
 
 
-def exit_with_parent():
-    parent = os.getppid()
-    while os.getppid() == parent:
-        time.sleep(1)
-    os._exit(0)
-
-
 def main():
     global STATE
     ap = argparse.ArgumentParser(description=__doc__.splitlines()[0])
@@ -128,7 +122,7 @@ def main():
     telnet = socketserver.ThreadingTCPServer((args.ip, args.telnet_port), Telnet)
     http.daemon_threads = telnet.daemon_threads = True
     threading.Thread(target=telnet.serve_forever, daemon=True).start()
-    threading.Thread(target=exit_with_parent, daemon=True).start()
+    standin.end_with_parent()
     print("router %s running %s on %s" % (args.ip, args.firmware, args.http_port), flush=True)
     try:
         http.serve_forever()

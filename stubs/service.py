@@ -5,8 +5,9 @@ Answers the five API calls the configurator makes, computed from the request and
 and serves the firmware images the data names (their bytes are made from their names at start).
 Usage: service.py [--port 8080] [--data service-data.json]   -> http://127.0.0.1:PORT/v1
 """
-import argparse, json, os, secrets, sys, threading, time
+import argparse, json, os, secrets
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
+import standin
 
 HERE = os.path.dirname(os.path.abspath(__file__))
 TOKENS = {}  # token -> user record
@@ -99,13 +100,6 @@ class Handler(BaseHTTPRequestHandler):
         pass
 
 
-def exit_with_parent():
-    parent = os.getppid()
-    while os.getppid() == parent:
-        time.sleep(1)
-    os._exit(0)
-
-
 def main():
     ap = argparse.ArgumentParser(description=__doc__.splitlines()[0])
     ap.add_argument("--port", type=int, default=8080)
@@ -114,7 +108,7 @@ def main():
     server = ThreadingHTTPServer(("127.0.0.1", args.port), Handler)
     server.daemon_threads = True
     server.data, server.images = load(args.data, "http://127.0.0.1:%d/v1" % args.port)
-    threading.Thread(target=exit_with_parent, daemon=True).start()
+    standin.end_with_parent()
     print("service on http://127.0.0.1:%d/v1" % args.port, flush=True)
     try:
         server.serve_forever()
