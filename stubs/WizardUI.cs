@@ -162,11 +162,12 @@ namespace Wizard.UI
         {
             Size largest = Size.Empty;
             foreach (WizardPage page in pages)
+                largest = new Size(Math.Max(largest.Width, page.Width), Math.Max(largest.Height, page.Height));
+            foreach (WizardPage page in pages)
             {
                 page.Visible = false;
-                page.Location = Point.Empty;
+                page.Dock = DockStyle.Fill;
                 pagePanel.Controls.Add(page);
-                largest = new Size(Math.Max(largest.Width, page.Width), Math.Max(largest.Height, page.Height));
             }
             ClientSize = new Size(Math.Max(largest.Width, finishButton.Width + nextButton.Right + 16),
                                   largest.Height + buttonPanel.Height);
