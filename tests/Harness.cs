@@ -196,6 +196,11 @@ namespace EvneTro.Tests
         public void ChooseRouter(string model, string user = "alice", string password = "alice-pass")
         {
             SignIn(user, password);
+            PickRouter(model);
+        }
+
+        public void PickRouter(string model)
+        {
             DataGridView grid = Find<DataGridView>("gvRouters");
             grid.ClearSelection();
             grid.Rows.Cast<DataGridViewRow>().Single(r => ((SupportedRouterDTO)r.DataBoundItem).Model == model).Selected = true;

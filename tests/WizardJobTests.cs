@@ -136,9 +136,8 @@ namespace EvneTro.Tests
                     w.Button("backButton").PerformClick();
 
                     w.Find<TextBox>("tbSearch").Text = "";
-                    SelectModel(w, "hAP lite");
+                    w.PickRouter("hAP lite");
                     Assert.Equal("MikrotikConfig", w.Page);
-                    w.Sheet.Pages.Single(p => p.Name == "MikrotikConfig").Visible = false;
                 }
                 using (Wizard w = new Wizard())
                 {
@@ -146,30 +145,19 @@ namespace EvneTro.Tests
                     Assert.Equal("ConnectToLANPort", w.Page);
                     Assert.True(w.Context.FirmwareAlreadyInstalled);
                     Assert.NotNull(w.Context.SelectedRouter);
-                    w.Button("backButton").PerformClick();
-
-                    string[] options = { "cbNotListed", "cbDontHaveRouter", "cbFirmwareAlreadyInstalled" };
-                    string[] pages = { "RouterNotListed", "DontHaveRouter", "ConnectToLANPort" };
-                    for (int i = 0; i < options.Length; i++)
+                }
+                string[] options = { "cbNotListed", "cbDontHaveRouter", "cbFirmwareAlreadyInstalled" };
+                string[] pages = { "RouterNotListed", "DontHaveRouter", "ConnectToLANPort" };
+                for (int i = 0; i < options.Length; i++)
+                    using (Wizard w = new Wizard())
                     {
+                        w.SignIn("alice", "alice-pass");
                         w.Find<CheckBox>(options[i]).Checked = true;
                         w.Next();
                         Assert.Equal(pages[i], w.Page);
                         Assert.Null(w.Context.SelectedRouter);
-                        w.Button("backButton").Enabled = true;
-                        w.Button("backButton").PerformClick();
-                        w.Find<CheckBox>(options[i]).Checked = false;
                     }
-                }
             });
-        }
-
-        private static void SelectModel(Wizard w, string model)
-        {
-            DataGridView grid = w.Find<DataGridView>("gvRouters");
-            grid.ClearSelection();
-            grid.Rows.Cast<DataGridViewRow>().Single(r => ((SupportedRouterDTO)r.DataBoundItem).Model == model).Selected = true;
-            w.Next();
         }
 
         [Fact]
