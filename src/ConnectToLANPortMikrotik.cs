@@ -75,6 +75,7 @@ namespace EvneTro
             }
             catch
             {
+                client.Dispose();
                 Utils.SetCursor( ParentForm, false );
                 string message = string.Format
                     (
@@ -107,9 +108,10 @@ namespace EvneTro
                 // no-default=yes wipes the configuration without loading defaults, so after the
                 // reset only the uploaded script configures the router.
                 string cmd = "/system reset-configuration no-default=yes run-after-reset=\"velnevia.rsc\"";
-                string res = ssh.RunCommand( cmd );
                 try
                 {
+                    string res = ssh.RunCommand( cmd );
+                    ssh.Close();
                     Utils.SetCursor( ParentForm, false );
                     // Only an empty reply counts as success, and it is the only path to
                     // ConfigurationCompleted.
@@ -127,6 +129,7 @@ namespace EvneTro
                 }
                 catch( Exception ex )
                 {
+                    ssh.Close();
                     Utils.AddToLog( "Mikrotik : " + ex.Message, true );
                     Utils.SetCursor( ParentForm, false );
                     MessageBox.Show( ex.Message );

@@ -73,10 +73,10 @@ namespace EvneTro
                               
                 // An empty string from the router counts as success; any other text is shown and
                 // logged as the error.
-                string err = exec.RunCommand(s);
-                // Every path in this block restores the cursor, since it was set to busy before
-                // connecting.
-                try { exec.Close(); 
+                // Every path in this block closes the session and restores the cursor, since it
+                // was set to busy before connecting.
+                try { string err = exec.RunCommand(s);
+                    exec.Close();
                     Utils.SetCursor(ParentForm, false);
                     if (err == "")
                         MessageBox.Show(Properties.Resources.ScriptSent);
@@ -87,8 +87,10 @@ namespace EvneTro
                     }
                 }
                 catch (Exception ex) {
+                    exec.Close();
                     Utils.AddToLog("Mikrotik : " + ex.Message, true);
                     Utils.SetCursor(ParentForm, false);
+                    MessageBox.Show(Properties.Resources.SendingFailed + " \n" + ex.Message);
                 }       
  
 

@@ -1,8 +1,9 @@
 #!/usr/bin/env python3
 """Stand-in for a Mikrotik router (a device, not rebuilt): an SSH server with password login that
 appends each command it receives to a log file, prints nothing and exits 0, as RouterOS does on
-success. Needs Debian's python3-paramiko. Binds only the address it is given.
-Usage: /usr/bin/python3 mikrotik.py [--ip 127.0.0.3] [--port 22] [--user admin] [--password ""] [--log mikrotik.log]
+success; with --drop the link drops instead while the command runs. Needs Debian's python3-paramiko.
+Binds only the address it is given.
+Usage: /usr/bin/python3 mikrotik.py [--ip 127.0.0.3] [--port 22] [--user admin] [--password ""] [--log mikrotik.log] [--drop]
 """
 import argparse, os, socket, threading, time
 import logging
@@ -43,6 +44,9 @@ def serve(sock, key, args):
         transport.start_server(server=server)
         channel = transport.accept(30)
         if channel is not None and server.command_done.wait(30):
+            if args.drop:
+                transport.close()
+                return
             channel.send_exit_status(0)
             channel.close()
         while transport.is_active():
@@ -58,6 +62,7 @@ def main():
     ap.add_argument("--user", default="admin")
     ap.add_argument("--password", default="")
     ap.add_argument("--log", default="mikrotik.log")
+    ap.add_argument("--drop", action="store_true")
     args = ap.parse_args()
     key = paramiko.RSAKey.generate(2048)
     listener = socket.socket()

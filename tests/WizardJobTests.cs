@@ -410,12 +410,26 @@ namespace EvneTro.Tests
                             string added = LogSince(logStart);
                             Assert.Contains(string.Format(Resources.UnableToContactRouter, "127.0.0.3", "admin", "********"), added);
                             Assert.DoesNotContain("wrong", added);
+
+                            // The link drops while the script runs: the failure is shown, the cursor is back.
+                            mikrotik.Kill();
+                            mikrotik.WaitForExit();
+                            using (System.Diagnostics.Process dropping = Standins.Start("mikrotik.py --password secret --drop --log " + log, "127.0.0.3", 22))
+                            {
+                                Ui.Messages.Clear();
+                                w.Find<TextBox>("tbPassword").Text = "secret";
+                                w.Find<Button>("btSend").PerformClick();
+                                dropping.Kill();
+                                Assert.StartsWith(Resources.SendingFailed, Ui.Messages.Single());
+                                Assert.False(w.Sheet.UseWaitCursor);
+                            }
                         }
                     });
                 }
                 finally
                 {
-                    mikrotik.Kill();
+                    if (!mikrotik.HasExited)
+                        mikrotik.Kill();
                 }
             }
         }
