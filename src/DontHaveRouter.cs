@@ -32,9 +32,9 @@ namespace EvneTro
         private void DontHaveRouter_SetActive(object sender, System.ComponentModel.CancelEventArgs e)
         {
             Utils.AddToLog("SECTION DON'T HAVE A ROUTER", false);
-            // This is a dead end of the wizard, so only Finish is offered and Back stays reachable
-            // through the handler above.
-            SetWizardButtons(WizardButtons.Finish);
+            // This is a dead end of the wizard, so Finish is offered, and Back returns to router
+            // selection through the handler above.
+            SetWizardButtons(WizardButtons.Back | WizardButtons.Finish);
         }
 
 

@@ -357,7 +357,7 @@ namespace EvneTro.Tests
         }
 
         [Fact]
-        public void DontHaveRouter_OffersOnlyFinish()
+        public void DontHaveRouter_OffersFinishAndBack()
         {
             Ui.Run(() =>
             {
@@ -369,7 +369,7 @@ namespace EvneTro.Tests
                     Assert.Equal("DontHaveRouter", w.Page);
                     Assert.True(w.Button("finishButton").Enabled);
                     Assert.False(w.Button("nextButton").Enabled);
-                    Assert.False(w.Button("backButton").Enabled);
+                    Assert.True(w.Button("backButton").Enabled);
                     Assert.StartsWith("https://", w.Find<LinkLabel>("linkLabelOrder").Text);
                 }
             });
