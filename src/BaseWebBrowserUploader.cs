@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 
@@ -90,8 +91,9 @@ namespace EvneTro
 					// Focus/BringToFront calls above are there.
 					file.Focus();			             //	it only works like this
 					Wait(500);
-					// The keystrokes go to whichever window has focus at that moment.
-					SendKeys.SendWait("     " + filename + "{ENTER}");
+					// The keystrokes go to whichever window has focus at that moment. SendKeys'
+					// own characters in the path are put in braces so that they are typed as they are.
+					SendKeys.SendWait("     " + Regex.Replace(filename, @"[+^%~(){}\[\]]", "{$0}") + "{ENTER}");
 					Wait(500);
 					
 					submit.InvokeMember("Click");
@@ -123,7 +125,7 @@ namespace EvneTro
 		{
 			ip = ip.Trim();
 			// Adds the prefix here because GoToExistingPag builds page URLs from ip directly.
-			if (ip.IndexOf("http://")==-1)
+			if (ip.IndexOf("://")==-1)
 				ip = "http://" + ip;
 				if (NavigateAndWait(ip))
 					if (PreLogin())

@@ -31,7 +31,7 @@ namespace EvneTro
 		{
 			documentLoaded = false;
 			{
-				if (url.IndexOf("http://") == -1)
+				if (url.IndexOf("://") == -1)
 					url = "http://" + url;
 			}
 

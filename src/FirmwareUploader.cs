@@ -98,6 +98,10 @@ namespace EvneTro
                 Utils.AddToLog("Tp-Link upload failed (2): " + s);
                 return false;
             }
+            finally
+            {
+                wc.Dispose();
+            }
         }
 
         //----------------------------------------------------
@@ -125,7 +129,7 @@ namespace EvneTro
             virtbrowse.Start();
             virtbrowse.Join();
 
-            return true;
+            return result;
         }
 
         //----------------------------------------------------
@@ -179,7 +183,7 @@ namespace EvneTro
             virtbrowse.Start();
             virtbrowse.Join();
 
-            return true;
+            return result;
         }
 
         //----------------------------------------------------

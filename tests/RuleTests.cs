@@ -104,6 +104,9 @@ namespace EvneTro.Tests
                 Assert.True(FirmwareUploader.Upload(asus, "127.0.0.2", file, "admin", "admin"));
                 Assert.Equal(data, File.ReadAllBytes(Path.Combine(router.Dir, "upload-test.bin")));
                 Assert.Contains("UPLOAD /upgrade.cgi " + router.Dir + "/upload-test.bin 70000 current_page=upload.asp preferred_lang=EN", router.Log);
+                // Mono's WebBrowser has no engine: the browser uploads fail and must say so.
+                Assert.False(FirmwareUploader.Upload(new SupportedRouterDTO { VendorName = "D-Link", Model = "DIR-600" }, "127.0.0.2", file, "admin", "admin"));
+                Assert.False(FirmwareUploader.Upload(new SupportedRouterDTO { VendorName = "Linksys", Model = "E1000" }, "127.0.0.2", file, "", "admin"));
             }
         }
 
