@@ -277,7 +277,7 @@ namespace EvneTro
             {
                 rebooted = TestHttpConnection(ip, 5000);
                 if ((DateTime.Now - waitStart).TotalSeconds > maxSec)
-                    return false;
+                    break;
             }
             if(!rebooted)
                 AddToLog("Wait for reboot expired");
@@ -291,7 +291,7 @@ namespace EvneTro
             {
                 installed = IsNewFirmwareInstalled(ip);
                 if ((DateTime.Now - waitStart).TotalSeconds > maxSec)
-                    return false;
+                    break;
             }
             if (!installed)
                 AddToLog("Wait for reboot expired");
@@ -453,7 +453,7 @@ namespace EvneTro
         //-----------------------------------------------       
         public static bool StartWebserver(WizardContext _context)
          {
-             string folder = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+             string folder = FirmwareFolder();
              try
              {
                  _context.HttpServer = new HTTPServer.SimpleHTTPServer(folder, 8383);
@@ -479,6 +479,7 @@ namespace EvneTro
             string data = "aaaaaaaaaaaaaaaaaaaaaaaaaaaaaaaa";
             byte[] buffer = Encoding.ASCII.GetBytes(data);
             PingReply reply = pingSender.Send(ip, timeout, buffer, options);
+            pingSender.Dispose();
             return reply.Status == IPStatus.Success;
         }
 
@@ -523,7 +524,7 @@ namespace EvneTro
                 serverFilename = firmware.RenamedFirmwareImageFile;
 
             // Cut anything that follows the ".bin" extension
-            if (!serverFilename.EndsWith(".bin"))
+            if (!serverFilename.EndsWith(".bin") && serverFilename.IndexOf(".bin") >= 0)
             {
                 serverFilename = serverFilename.Substring(0, serverFilename.IndexOf(".bin") + 4);                
             }

@@ -111,6 +111,21 @@ namespace EvneTro.Tests
         }
 
         [Fact]
+        public void Webserver_ServesOnlyTheFirmwareFolder()
+        {
+            string secret = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "webserver-private.txt");
+            File.WriteAllText(secret, "private");
+            File.WriteAllText(Path.Combine(Utils.FirmwareFolder(), "served.bin"), "firmware");
+            WizardContext context = new WizardContext();
+            Assert.True(Utils.StartWebserver(context));
+            System.Net.WebClient web = new System.Net.WebClient();
+            Assert.Equal("firmware", web.DownloadString("http://127.0.0.1:8383/served.bin"));
+            System.Net.WebException missing = Assert.Throws<System.Net.WebException>(() => web.DownloadString("http://127.0.0.1:8383/webserver-private.txt"));
+            File.Delete(secret);
+            Assert.Equal(System.Net.HttpStatusCode.NotFound, ((System.Net.HttpWebResponse)missing.Response).StatusCode);
+        }
+
+        [Fact]
         public void ApiClient_NullOnFailureAndAnyReplaced()
         {
             APIClient client = new APIClient { endPoint = Standins.Api };
