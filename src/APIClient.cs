@@ -68,9 +68,9 @@ namespace EvneTro
                 string result = client.UploadString(endPoint + "/account/authenticate", "POST", requestBody);
 
                 loginResult = JsonConvert.DeserializeObject<LoginResult>(result);
-                // Only a non-empty token is stored; a response without one keeps the client signed
-                // out.
-                if (loginResult.Token != "")
+                // Only a non-empty token is stored; a response with an empty or null one keeps the
+                // client signed out.
+                if (!string.IsNullOrEmpty(loginResult.Token))
                     CurrentToken = loginResult.Token;
             }
             catch (WebException e)

@@ -15,6 +15,7 @@ namespace EvneTro
       
         private readonly WizardContext _context;
         private DataGridView gvLocations;
+        private static readonly System.Drawing.Font CellFont = new System.Drawing.Font("Microsoft Sans Serif", 10, System.Drawing.FontStyle.Regular);
 
         public SelectLocation(WizardContext context)
         {
@@ -62,7 +63,7 @@ namespace EvneTro
             // leave room for the border.
             if (_context.Locations.Count < 10) gvLocations.Height = Utils.GetDataGridViewHeight(gvLocations) + 2;
             foreach (DataGridViewColumn col in gvLocations.Columns) {
-                col.DefaultCellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 10, System.Drawing.FontStyle.Regular);
+                col.DefaultCellStyle.Font = CellFont;
             }
             // Centres the grid with equal margins on the left and right.
             gvLocations.Width = this.Width - gvLocations.Left * 2;

@@ -8,6 +8,7 @@ namespace EvneTro
     public partial class SelectRouter : InternalWizardPage
     {
         private readonly WizardContext _context;
+        private static readonly System.Drawing.Font CellFont = new System.Drawing.Font("Microsoft Sans Serif", 8f, System.Drawing.FontStyle.Regular);
 
         public SelectRouter(WizardContext context)
         {
@@ -20,8 +21,8 @@ namespace EvneTro
         }
 
         /// <summary>
-        /// Each space-separated word is matched on its own and any match is appended, so a router
-        /// matching two words appears twice.
+        /// Each space-separated word is matched on its own and any match is appended; a router
+        /// matching two words is listed once.
         /// </summary>
         private List<SupportedRouterDTO> GetRouters(string wizModelFilter)
         {
@@ -50,7 +51,8 @@ namespace EvneTro
                                 || (item.Model.Replace('-', ' ').IndexOf(filter2, StringComparison.InvariantCultureIgnoreCase) != -1)
                                 || (item.VendorName.Replace("-", "").IndexOf(filter3, StringComparison.InvariantCultureIgnoreCase) != -1)
                                 || (item.Model.Replace("-", "").IndexOf(filter3, StringComparison.InvariantCultureIgnoreCase) != -1))
-                                    ret.Add(item);
+                                    if (!ret.Contains(item))
+                                        ret.Add(item);
                         }
                     }
                 }
@@ -98,7 +100,7 @@ namespace EvneTro
                     // Mono names generated columns after their DisplayName; the lookups below use
                     // the property name, as .NET does.
                     gridCol.Name = gridCol.DataPropertyName;
-                    gridCol.DefaultCellStyle.Font = new System.Drawing.Font("Microsoft Sans Serif", 8f, System.Drawing.FontStyle.Regular);
+                    gridCol.DefaultCellStyle.Font = CellFont;
                 }
                 // Keeps equal margins on both sides of the grid.
                 gvRouters.Width = this.Width - gvRouters.Left * 2;

@@ -32,7 +32,7 @@ namespace EvneTro.Tests
                     };
                     Assert.Equal(new[] { "hAP lite" }, models("hap-lite"));
                     Assert.Equal(new[] { "WRT-G54" }, models("WRTG54"));
-                    Assert.Equal(new[] { "WRT-G54", "WRT-G54" }, models("wrt g54"));
+                    Assert.Equal(new[] { "WRT-G54" }, models("wrt g54"));
                     Assert.Equal(new[] { "RT-N16", "WHR-G300N" }, models("asus buffalo"));
                     Assert.Empty(models("zyxel"));
                     Assert.Equal(w.Context.SupportedRouters.Count, models("").Length);
